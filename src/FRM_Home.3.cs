@@ -156,6 +156,9 @@ namespace MELTETIX.ADM
                             }).OrderBy(p => p.codigo).ToList();
                 }
 
+                // A code keeps only that worker's rows; null means no code filter.
+                if (codigoTrabajador != null) datareporte = datareporte.FindAll(r => r.codigo.ToString() == codigoTrabajador);
+
                 foreach (var report in datareporte)
                 {
                     // A person whose ActivoDesde falls after the day following the picked date is

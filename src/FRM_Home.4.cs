@@ -16,10 +16,6 @@ using System.Linq.Expressions; //lambda
 
 using MongoDB.Bson;
 
-using Telerik.WinControls.Data;
-
-using Telerik.WinControls.Styles;
-using Telerik.WinControls.UI.Data;
 
 
 
@@ -36,6 +32,29 @@ namespace MELTETIX.ADM
         /// written.
         /// </summary>
         private void GenerarInformeDiario(List<DataReporte> reporteDiario, string folderFilename)
+        {
+            //añadimos encabezados
+            string[] headers = { "COD", "RUT", "NOMBRE", "ENTRADA", "COLACIÓN", "REGRESO", "SALIDA", "T° COL", "T° TRAB" };
+            //Ancho de las columnas
+            int[] anchoColumns = { 55, 130, 270, 125, 125, 125, 125, 125, 125 };
+            // Widths are relative, not absolute. The total is 55+130+270+6*125 = 1205, so
+            // NOMBRE gets 270/1205, about 22% of the page width, and each time column gets
+            // about 10%.
+            // The cells must be in the same order as the headers: code, RUT, name, the four
+            // clock times, then lunch time and hours worked.
+            var filas = reporteDiario.Select(linea => new[] { linea.codigo.ToString(), linea.Rut, linea.nombre,
+                linea.Entrada, linea.Colacion, linea.Regreso, linea.Salida, linea.TiempoColacion, linea.HorasTrabajadas });
+            // The day printed in the header comes from the picker, not from the rows, so the
+            // picker must still hold the date the rows were loaded for.
+            GenerarInforme("INFORME DE ASISTENCIA DIARIO", "DÍA:  " + this.timePickerFecha.Value.ToString("dd/MM/yyyy") + " ", headers, anchoColumns, filas, folderFilename);
+        }
+
+        /// <summary>
+        /// Builds an attendance PDF at folderFilename: the title, one subtitle line and a table with
+        /// the given headers and relative column widths, one table row per entry of filas. Any
+        /// exception is shown to the user instead of being thrown.
+        /// </summary>
+        private void GenerarInforme(string titulo, string subtitulo, string[] headers, int[] anchoColumns, IEnumerable<string[]> filas, string folderFilename)
         {
 
             // Letter page with margins in points: left 80, right 50, top 30, bottom 9.
@@ -57,28 +76,21 @@ namespace MELTETIX.ADM
                 // points on either side.
                 pic.ScaleToFit(120f, 120f); //CAMBIAR TAMAÑO A UNA IMAGEN
 
-                doc.Add(new iTextSharp.text.Phrase(new iTextSharp.text.Chunk("INFORME DE ASISTENCIA DIARIO", iTextSharp.text.FontFactory.GetFont("Arial", 10))));
+                doc.Add(new iTextSharp.text.Phrase(new iTextSharp.text.Chunk(titulo, iTextSharp.text.FontFactory.GetFont("Arial", 10))));
                 doc.Add(iTextSharp.text.Chunk.NEWLINE);
 
                 doc.Add(iTextSharp.text.Chunk.NEWLINE);
-                // The day printed in the header comes from the picker, not from the rows, so the
-                // picker must still hold the date the rows were loaded for.
-                doc.Add(new iTextSharp.text.Paragraph(new iTextSharp.text.Chunk("DÍA:  " + this.timePickerFecha.Value.ToString("dd/MM/yyyy") + " ", iTextSharp.text.FontFactory.GetFont("Arial", 9))));
+                doc.Add(new iTextSharp.text.Paragraph(new iTextSharp.text.Chunk(subtitulo, iTextSharp.text.FontFactory.GetFont("Arial", 9))));
                 doc.Add(iTextSharp.text.Chunk.NEWLINE);
 
 
                 //CONFECIONAMOS LA TABLA .......
                 //PdfPTable clase
-                iTextSharp.text.pdf.PdfPTable tabla = new iTextSharp.text.pdf.PdfPTable(9);
-                // The column count given here must match both the headers array and the nine
-                // AddCell calls per row, or cells wrap into the wrong columns.
+                iTextSharp.text.pdf.PdfPTable tabla = new iTextSharp.text.pdf.PdfPTable(headers.Length);
+                // The column count comes from the headers array; every row of filas must have as
+                // many cells, or cells wrap into the wrong columns.
                 tabla.DefaultCell.Padding = 1;
                 //Número de columnas
-                //Ancho de las columnas
-                int[] anchoColumns = { 55, 130, 270, 125, 125, 125, 125, 125, 125 };
-                // Widths are relative, not absolute. The total is 55+130+270+6*125 = 1205, so
-                // NOMBRE gets 270/1205, about 22% of the page width, and each time column gets
-                // about 10%.
                 tabla.SetWidths(anchoColumns);
                 //100% usado
                 tabla.WidthPercentage = 100;
@@ -91,8 +103,6 @@ namespace MELTETIX.ADM
                 iTextSharp.text.Phrase frase = new iTextSharp.text.Phrase("A", fuente);
                 tabla.DefaultCell.HorizontalAlignment = iTextSharp.text.Element.ALIGN_CENTER;
 
-                //añadimos encabezados
-                string[] headers = { "COD", "RUT", "NOMBRE", "ENTRADA", "COLACIÓN", "REGRESO", "SALIDA", "T° COL", "T° TRAB" };
                 // The header row uses the bold font. Data rows below use the regular one.
                 for (int i = 0; i < headers.Count(); i++)
                 {
@@ -105,29 +115,13 @@ namespace MELTETIX.ADM
                 // page the table spills onto.
                 tabla.HeaderRows = 1;   // this is the end of the table header
                 tabla.DefaultCell.BorderWidth = 1;
-                foreach (var linea in reporteDiario)
+                foreach (var linea in filas)
                 {
-                    // The cells must be added in the same order as the headers: code, RUT, name,
-                    // the four clock times, then lunch time and hours worked.
-                    frase = new iTextSharp.text.Phrase(linea.codigo.ToString(), fuente);
-                    tabla.AddCell(frase);
-                    frase = new iTextSharp.text.Phrase(linea.Rut, fuente);
-                    tabla.AddCell(frase);
-                    frase = new iTextSharp.text.Phrase(linea.nombre, fuente);
-                    tabla.AddCell(frase);
-                    frase = new iTextSharp.text.Phrase(linea.Entrada, fuente);
-                    tabla.AddCell(frase);
-                    frase = new iTextSharp.text.Phrase(linea.Colacion, fuente);
-                    tabla.AddCell(frase);
-                    frase = new iTextSharp.text.Phrase(linea.Regreso, fuente);
-                    tabla.AddCell(frase);
-                    frase = new iTextSharp.text.Phrase(linea.Salida, fuente);
-                    tabla.AddCell(frase);
-                    frase = new iTextSharp.text.Phrase(linea.TiempoColacion, fuente);
-                    tabla.AddCell(frase);
-                    frase = new iTextSharp.text.Phrase(linea.HorasTrabajadas, fuente);
-                    tabla.AddCell(frase);
-
+                    foreach (var celda in linea)
+                    {
+                        frase = new iTextSharp.text.Phrase(celda, fuente);
+                        tabla.AddCell(frase);
+                    }
 
                     // Fills any short row with default cells, so a missing value cannot shift the
                     // next worker's data into this row.
@@ -553,6 +547,9 @@ namespace MELTETIX.ADM
         //METODO PARA MOSTRAR LOS BOTONES DE MARCACIÓN MANUAL SOLO SI CUMPLE CON LAS CONDICIONES
         private void MostrarBtnMarcacionManual(string entrada, string colacion, string regreso, string salida)
         {
+            // An absent worker can only get an entry; buttons from a previous row do not linger.
+            btnEntradaManual.Visible = entrada == "AUSENTE";
+            btnColacionManual.Visible = btnRegresoManual.Visible = btnSalidaManual.Visible = false;
             if (salida =="" && entrada != "AUSENTE")
             {
                 //MOSTRAR BOTÓN SALIDA 
