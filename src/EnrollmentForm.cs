@@ -96,8 +96,8 @@ namespace UI_Support
 
         private void Procesar(Sample sample)
         {
-            // A sample that arrives after the dialog closed is dropped.
-            if (!Visible)
+            // A sample that arrives once the template is ready or the dialog closed is dropped.
+            if (!Visible || Enroller.TemplateStatus == Enrollment.Status.Ready)
             {
                 return;
             }
@@ -119,6 +119,7 @@ namespace UI_Support
         /// <summary>Stores the template as the chosen finger of the worker and closes.</summary>
         private void GuardarHuella()
         {
+            Capturer.StopCapture();
             byte[] template = null;
             Enroller.Template.Serialize(ref template);
             int dedo = cbxDedo.SelectedIndex + 1;
