@@ -135,15 +135,17 @@ namespace iTextSharp.text.pdf
         public const int PageModeUseThumbs = LP.PdfWriter.PageModeUseThumbs;
         public const int PageLayoutOneColumn = LP.PdfWriter.PageLayoutOneColumn;
         private readonly LP.PdfWriter writer;
+        private readonly Document document;
 
-        private PdfWriter(LP.PdfWriter writer)
+        private PdfWriter(LP.PdfWriter writer, Document document)
         {
             this.writer = writer;
+            this.document = document;
         }
 
-        public static PdfWriter GetInstance(L.Document document, Stream stream)
+        public static PdfWriter GetInstance(Document document, Stream stream)
         {
-            return new PdfWriter(LP.PdfWriter.GetInstance(document, stream));
+            return new PdfWriter(LP.PdfWriter.GetInstance(document, stream), document);
         }
 
         public int ViewerPreferences
@@ -177,9 +179,9 @@ namespace iTextSharp.text.pdf
                 this.handler = handler;
             }
 
-            public override void OnEndPage(LP.PdfWriter lgplWriter, L.Document document)
+            public override void OnEndPage(LP.PdfWriter lgplWriter, L.Document lgplDocument)
             {
-                handler.OnEndPage(writer, (Document)document);
+                handler.OnEndPage(writer, writer.document);
             }
         }
     }

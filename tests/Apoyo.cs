@@ -2,6 +2,7 @@ extern alias lgpl;
 
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
 using System.Reflection;
@@ -141,6 +142,48 @@ namespace MELTETIX.ADM.Tests
             };
             Personas.InsertOne(persona);
             return persona;
+        }
+
+        /// <summary>Stores one worker's day: marks of (tipo, hour, minute, finger) on dia.</summary>
+        public static ResumenVerificaciones Marcas(Personas persona, DateTime dia, params int[][] marcas)
+        {
+            List<Meltetix.Verificacion> lista = marcas.Select(m => new Meltetix.Verificacion
+            {
+                tipoVerificacion = m[0], timestamp = dia.AddHours(m[1]).AddMinutes(m[2]).AddSeconds(m.Length > 4 ? m[4] : 0),
+                numDedo = m[3]
+            }).ToList();
+            lista.ForEach(v => v.timestampString = v.timestamp.ToString());
+            ResumenVerificaciones resumen = new ResumenVerificaciones
+            {
+                _id = ObjectId.GenerateNewId(), _idPersona = persona._id, timestampEntrada = lista[0].timestamp,
+                ultimoTipoVerificacion = lista.Last().tipoVerificacion, verificaciones = lista
+            };
+            Verificaciones.InsertOne(resumen);
+            return resumen;
+        }
+    }
+
+    /// <summary>
+    /// A Tuesday with an on-time worker (four marks), a late one (entry and a manual exit), an
+    /// absent one, one with only an entry and one not yet active.
+    /// </summary>
+    static class Jornada
+    {
+        public static readonly DateTime Dia = new DateTime(2025, 6, 10);
+        public static Personas Puntual, Tarde, Ausente, Pendiente, Inactivo;
+
+        public static void Sembrar()
+        {
+            Db.Limpiar();
+            Puntual = Db.Trabajador(1, "Puntual");
+            Tarde = Db.Trabajador(2, "Tarde");
+            Ausente = Db.Trabajador(3, "Ausente");
+            Pendiente = Db.Trabajador(4, "Pendiente");
+            Inactivo = Db.Trabajador(5, "Inactivo", activodesde: "01-01-2030");
+            Db.Marcas(Puntual, Dia, new[] { 1, 7, 10, 1 }, new[] { 2, 13, 0, 1 }, new[] { 3, 14, 0, 1 }, new[] { 4, 17, 30, 1 });
+            Db.Marcas(Tarde, Dia, new[] { 1, 8, 2, 1, 30 }, new[] { 4, 18, 0, 11 });
+            Db.Marcas(Pendiente, Dia, new[] { 1, 7, 0, 2 });
+            Db.Feriados.InsertOne(new Feriados { nombre = "Feriado", dia = Dia.Day, mes = Dia.Month, anio = Dia.Year });
         }
     }
 }
