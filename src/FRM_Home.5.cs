@@ -174,11 +174,12 @@ namespace MELTETIX.ADM
             {
                 subtitulo += "    TRABAJADOR:  " + txtNombreRepoMensual.Text + "  " + txtRUTRepoMensual.Text;
             }
-            GenerarInforme("INFORME DE ASISTENCIA MENSUAL", subtitulo,
-                columnas.Select(c => c.HeaderText.ToUpper()).ToArray(),
-                columnas.Select(c => c.Width).ToArray(),
-                gridReportesMensual.Rows.Cast<DataGridViewRow>().Select(r => columnas.Select(c => Convert.ToString(r.Cells[c.Index].Value)).ToArray()),
-                archivo);
+            List<string[]> filas = gridReportesMensual.Rows.Cast<DataGridViewRow>()
+                .Select(r => columnas.Select(c => Convert.ToString(r.Cells[c.Index].Value)).ToArray()).ToList();
+            // Each column is as wide as its longest text, from eight characters (a time) up to ten
+            // (a date; a date and time wraps at its space).
+            int[] anchos = columnas.Select((c, i) => Math.Min(10, filas.Select(f => f[i].Length).Concat(new[] { 8 }).Max())).ToArray();
+            GenerarInforme("INFORME DE ASISTENCIA MENSUAL", subtitulo, columnas.Select(c => c.HeaderText.ToUpper()).ToArray(), anchos, filas, archivo);
         }
     }
 }
