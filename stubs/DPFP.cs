@@ -81,8 +81,6 @@ namespace DPFP.Processing
 {
     public enum DataPurpose
     {
-        Unknown,
-        Verification,
         Enrollment
     }
 

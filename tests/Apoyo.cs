@@ -10,6 +10,7 @@ using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using MELTETIX.ADM;
+using Telerik.WinControls.UI;
 using MongoDB.Bson;
 using MongoDB.Driver;
 using Xunit;
@@ -184,6 +185,19 @@ namespace MELTETIX.ADM.Tests
             Db.Marcas(Tarde, Dia, new[] { 1, 8, 2, 1, 30 }, new[] { 4, 18, 0, 11 });
             Db.Marcas(Pendiente, Dia, new[] { 1, 7, 0, 2 });
             Db.Feriados.InsertOne(new Feriados { nombre = "Feriado", dia = Dia.Day, mes = Dia.Month, anio = Dia.Year });
+        }
+
+        /// <summary>Opens Reportes > Diario on the seeded day.</summary>
+        public static void AbrirDia(FRM_Home home)
+        {
+            Ui.Campo<RadPageView>(home, "radPageView1").SelectedPage = Ui.Campo<RadPageViewPage>(home, "tabReportes");
+            Application.DoEvents();
+            Ui.Campo<RadDateTimePicker>(home, "timePickerFecha").Value = Jornada.Dia;
+        }
+
+        public static Dictionary<int, DataReporte> Filas(FRM_Home home)
+        {
+            return ((List<DataReporte>)Ui.Campo<DataGridView>(home, "gridReportes").DataSource).ToDictionary(r => r.codigo);
         }
     }
 }

@@ -36,18 +36,18 @@ namespace MELTETIX.ADM.Tests
         {
             Ui.ConHome(home =>
             {
-                ReporteDiarioTests.AbrirDia(home);
+                Jornada.AbrirDia(home);
                 Ui.Campo<RadioButton>(home, "radAusentesRepoDiario").Checked = true;
                 DateTime abierto = DateTime.MinValue;
                 Marcar(8, 15, valor => abierto = valor);
                 Ui.Click(home, "btnEntradaManual_Click");
 
                 Assert.Equal(Jornada.Dia, abierto.Date);
-                Assert.Empty(ReporteDiarioTests.Filas(home));
+                Assert.Empty(Jornada.Filas(home));
                 Meltetix.Verificacion entrada = DiaDe(Jornada.Ausente).verificaciones.Single();
                 Assert.Equal(new[] { 1, 11 }, new[] { entrada.tipoVerificacion, entrada.numDedo });
                 Ui.Campo<RadioButton>(home, "radTodosRepoDiario").Checked = true;
-                DataReporte fila = ReporteDiarioTests.Filas(home)[3];
+                DataReporte fila = Jornada.Filas(home)[3];
                 Assert.Equal(Jornada.Dia.AddHours(8).AddMinutes(15), Convert.ToDateTime(fila.Entrada));
                 Assert.Equal("01:00:00", fila.Atraso);
                 Assert.Equal("1000", fila.manuales);
@@ -86,7 +86,7 @@ namespace MELTETIX.ADM.Tests
         {
             Ui.ConHome(home =>
             {
-                ReporteDiarioTests.AbrirDia(home);
+                Jornada.AbrirDia(home);
                 Ui.Click(home, "btnFiltrarCodigoDiarioRepo_Click");
                 Ui.Campo<RadioButton>(home, "radManualesRepoDiario").Checked = true;
                 Assert.True(Ui.Campo<Button>(home, "btnSalidaManual").Visible);
@@ -101,7 +101,7 @@ namespace MELTETIX.ADM.Tests
                 Assert.Equal(Jornada.Dia.AddHours(8).AddMinutes(2).AddSeconds(30), dia.verificaciones[0].timestamp.ToLocalTime());
                 Assert.Equal(Jornada.Dia.AddHours(17).AddMinutes(45), dia.verificaciones[1].timestamp.ToLocalTime());
                 Assert.Equal(new TimeSpan(9, 42, 30), dia.totalTrabajado);
-                Assert.Equal(Jornada.Dia.AddHours(17).AddMinutes(45), Convert.ToDateTime(ReporteDiarioTests.Filas(home)[2].Salida));
+                Assert.Equal(Jornada.Dia.AddHours(17).AddMinutes(45), Convert.ToDateTime(Jornada.Filas(home)[2].Salida));
             });
         }
     }

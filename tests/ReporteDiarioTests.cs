@@ -15,19 +15,6 @@ namespace MELTETIX.ADM.Tests
             Jornada.Sembrar();
         }
 
-        /// <summary>Opens Reportes > Diario on the seeded day.</summary>
-        public static void AbrirDia(FRM_Home home)
-        {
-            Ui.Campo<RadPageView>(home, "radPageView1").SelectedPage = Ui.Campo<RadPageViewPage>(home, "tabReportes");
-            Application.DoEvents();
-            Ui.Campo<RadDateTimePicker>(home, "timePickerFecha").Value = Jornada.Dia;
-        }
-
-        public static Dictionary<int, DataReporte> Filas(FRM_Home home)
-        {
-            return ((List<DataReporte>)Ui.Campo<DataGridView>(home, "gridReportes").DataSource).ToDictionary(r => r.codigo);
-        }
-
         private static string Hora(int hora, int minuto)
         {
             return Jornada.Dia.AddHours(hora).AddMinutes(minuto).ToString();
@@ -38,9 +25,9 @@ namespace MELTETIX.ADM.Tests
         {
             Ui.ConHome(home =>
             {
-                AbrirDia(home);
+                Jornada.AbrirDia(home);
                 Ui.Click(home, "btnFiltrarCodigoDiarioRepo_Click");
-                Dictionary<int, DataReporte> filas = Filas(home);
+                Dictionary<int, DataReporte> filas = Jornada.Filas(home);
 
                 DataReporte puntual = filas[1];
                 Assert.Equal(new[] { Hora(7, 10), Hora(13, 0), Hora(14, 0), Hora(17, 30) },
@@ -58,7 +45,7 @@ namespace MELTETIX.ADM.Tests
                 // With the holiday's year loaded, the absent worker is on holiday.
                 Ui.Campo<ComboBox>(home, "cbx_anoFeriados").SelectedItem = Jornada.Dia.Year;
                 Ui.Click(home, "btnFiltrarCodigoDiarioRepo_Click");
-                filas = Filas(home);
+                filas = Jornada.Filas(home);
                 Assert.Equal("FERIADO", filas[3].Entrada);
                 Assert.Equal(Hora(8, 2).Substring(0, 10), filas[2].Entrada.Substring(0, 10));
             });
@@ -69,21 +56,21 @@ namespace MELTETIX.ADM.Tests
         {
             Ui.ConHome(home =>
             {
-                AbrirDia(home);
+                Jornada.AbrirDia(home);
                 Ui.Campo<RadioButton>(home, "radAusentesRepoDiario").Checked = true;
-                Assert.Equal(new[] { 3 }, Filas(home).Keys);
+                Assert.Equal(new[] { 3 }, Jornada.Filas(home).Keys);
                 Assert.True(Ui.Campo<Button>(home, "btnEntradaManual").Visible);
                 Assert.False(Ui.Campo<Button>(home, "btnSalidaManual").Visible);
                 Ui.Campo<RadioButton>(home, "radPendientesRepoDiario").Checked = true;
-                Assert.Equal(new[] { 4 }, Filas(home).Keys);
+                Assert.Equal(new[] { 4 }, Jornada.Filas(home).Keys);
                 Assert.True(Ui.Campo<Button>(home, "btnSalidaManual").Visible);
                 Ui.Campo<RadioButton>(home, "radManualesRepoDiario").Checked = true;
-                Assert.Equal(new[] { 2 }, Filas(home).Keys);
+                Assert.Equal(new[] { 2 }, Jornada.Filas(home).Keys);
                 Ui.Campo<RadioButton>(home, "radTodosRepoDiario").Checked = true;
-                Assert.Equal(new[] { 1, 2, 3, 4, 5 }, Filas(home).Keys);
+                Assert.Equal(new[] { 1, 2, 3, 4, 5 }, Jornada.Filas(home).Keys);
                 Ui.Campo<TextBox>(home, "txtFiltroCodigoDiario").Text = "2";
                 Ui.Click(home, "btnFiltrarCodigoDiarioRepo_Click");
-                Assert.Equal(new[] { 2 }, Filas(home).Keys);
+                Assert.Equal(new[] { 2 }, Jornada.Filas(home).Keys);
             });
         }
 
@@ -93,7 +80,7 @@ namespace MELTETIX.ADM.Tests
             string ruta = Path.Combine(Path.GetTempPath(), "diario-" + Guid.NewGuid() + ".pdf");
             Ui.ConHome(home =>
             {
-                AbrirDia(home);
+                Jornada.AbrirDia(home);
                 Ui.Campo<RadioButton>(home, "radAusentesRepoDiario").Checked = true;
                 Ui.GuardarComo(ruta);
                 Ui.Click(home, "btnExportPdfDiario_Click");
