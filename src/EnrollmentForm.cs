@@ -119,7 +119,6 @@ namespace UI_Support
         /// <summary>Stores the template as the chosen finger of the worker and closes.</summary>
         private void GuardarHuella()
         {
-            Capturer.StopCapture();
             byte[] template = null;
             Enroller.Template.Serialize(ref template);
             int dedo = cbxDedo.SelectedIndex + 1;
