@@ -72,8 +72,7 @@ namespace MELTETIX.ADM.Tests
                 FieldInfo campo = tipo.GetField(nombre, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 if (campo != null) return (T)campo.GetValue(objeto);
             }
-            PropertyInfo propiedad = objeto.GetType().GetProperty(nombre, BindingFlags.Instance | BindingFlags.NonPublic);
-            return (T)propiedad.GetValue(objeto);
+            throw new MissingFieldException(objeto.GetType().Name, nombre);
         }
 
         /// <summary>Calls a handler of the form, as its control's event does.</summary>
