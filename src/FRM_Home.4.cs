@@ -57,8 +57,9 @@ namespace MELTETIX.ADM
         private void GenerarInforme(string titulo, string subtitulo, string[] headers, int[] anchoColumns, IEnumerable<string[]> filas, string folderFilename)
         {
 
-            // Letter page with margins in points: left 80, right 50, top 30, bottom 9.
-            iTextSharp.text.Document doc = new iTextSharp.text.Document(iTextSharp.text.PageSize.LETTER, 80f, 50f, 30f, 9f);
+            // Letter page with margins in points: left 80, right 50, top 30, bottom 9; a table with
+            // more columns than the daily report's nine goes on a landscape page, so times fit.
+            iTextSharp.text.Document doc = new iTextSharp.text.Document(headers.Length > 9 ? iTextSharp.text.PageSize.LETTER.Rotate() : iTextSharp.text.PageSize.LETTER, 80f, 50f, 30f, 9f);
 
             System.Drawing.Image imageLogo = System.Drawing.Image.FromHbitmap(Properties.Resources.meltetix_reporte.GetHbitmap());
             iTextSharp.text.Image pic = iTextSharp.text.Image.GetInstance(imageLogo, System.Drawing.Imaging.ImageFormat.Png);

@@ -15,12 +15,13 @@ namespace MELTETIX.ADM.Tests
     public class ReporteMensualTests
     {
         private static readonly DateTime Junio = new DateTime(2025, 6, 1);
+        private readonly Personas faltador;
 
         public ReporteMensualTests()
         {
             Db.Limpiar();
             Personas cumplidor = Db.Trabajador(1, "Cumplidor");
-            Personas faltador = Db.Trabajador(2, "Faltador");
+            faltador = Db.Trabajador(2, "Faltador");
             for (DateTime dia = Junio; dia.Month == 6; dia = dia.AddDays(1))
             {
                 if (dia.DayOfWeek != DayOfWeek.Saturday && dia.DayOfWeek != DayOfWeek.Sunday)
@@ -83,6 +84,7 @@ namespace MELTETIX.ADM.Tests
         public void ElPdfMensualTieneElMesElTrabajadorYSusDias()
         {
             string ruta = Path.Combine(Path.GetTempPath(), "mensual-" + Guid.NewGuid() + ".pdf");
+            Db.Marcas(faltador, Junio.AddDays(2), new[] { 1, 8, 0, 1 }, new[] { 2, 13, 0, 1 }, new[] { 3, 13, 30, 1 }, new[] { 4, 17, 30, 1 });
             Ui.ConHome(home =>
             {
                 AbrirMes(home, "2");
@@ -95,7 +97,8 @@ namespace MELTETIX.ADM.Tests
             Assert.Contains("JUNIO 2025", texto);
             Assert.Contains("Faltador Paterno Materno", texto);
             Assert.Contains("(AUSENTE)", texto);
-            Assert.Equal(20, texto.Split(new[] { "(AUSENTE)" }, StringSplitOptions.None).Length - 1);
+            Assert.Contains("(00:30:00)", texto);
+            Assert.Equal(19, texto.Split(new[] { "(AUSENTE)" }, StringSplitOptions.None).Length - 1);
         }
     }
 }
