@@ -72,7 +72,7 @@ namespace MELTETIX.ADM
                                    ActivoDesde = (p != null ? p.activodesde : ""),
                                    verificacionId = (v != null ? v._id.ToString() : ""),
                                    personaId = (p != null ? p._id.ToString() : "")
-                               }).OrderByDescending(v => v.Entrada).ToList();
+                               }).OrderByDescending(v => v.Entrada == "" ? DateTime.MinValue : Convert.ToDateTime(v.Entrada)).ToList();
 
                 gridPendientes.DataSource = dataReporte;
                 // Hidden columns are addressed by index, so they depend on the property order of

@@ -36,12 +36,11 @@ namespace MELTETIX.ADM
                 // absent.
                 var Personaquery = Query.EQ("estado", 1);
                 var Personascursor = collection.Find(Personaquery);
-                var desde = timePickerFecha.Value;
+                var desde = timePickerFecha.Value.Date;
                 var hasta = timePickerFecha.Value;
-                // The upper bound is one second before the next midnight, and the query below uses
-                // LT, so records stamped in that final second are not picked up. The lower bound
-                // is the picker's full value, time of day included, not its Date.
-                var hastalimit = hasta.Date.AddDays(1).AddSeconds(-1);
+                // The day runs from the picked date's midnight up to, not including, the next
+                // midnight, whatever time of day the picker holds.
+                var hastalimit = hasta.Date.AddDays(1);
                 var collectionVerif = mongodb.GetCollection<ResumenVerificaciones>("verificaciones");
                 var core1 = Query.GTE("timestampEntrada", desde);
                 var core2 = Query.LT("timestampEntrada", hastalimit);
@@ -51,7 +50,7 @@ namespace MELTETIX.ADM
                 // Reports for dates on or before this cutoff format Entrada from the timestamp
                 // converted to local time. Later dates use the stored timestampString instead.
                 // Both must stay parseable by Convert.ToDateTime below.
-                if (timePickerFecha.Value.CompareTo( new DateTime(2015, 4, 9)) <= 0)
+                if (timePickerFecha.Value.Date.CompareTo( new DateTime(2015, 4, 9)) <= 0)
                 {
                     // A GroupJoin followed by DefaultIfEmpty acts as a left outer join. Every
                     // active person yields at least one row, with v null when they have no record
@@ -89,7 +88,7 @@ namespace MELTETIX.ADM
                                     ? (v.verificaciones.Count == 4) && (v.verificaciones[3].tipoVerificacion == 4)
                                         ? v.verificaciones[3].timestamp.ToLocalTime().ToString()
                                         : (v.verificaciones.Count == 2) && (v.verificaciones[1].tipoVerificacion == 4)
-                                            ? v.verificaciones[1].timestamp.ToLocalTime().ToLongTimeString()
+                                            ? v.verificaciones[1].timestamp.ToLocalTime().ToString()
                                             : ""
                                     : "",
                                 TiempoColacion = (v != null)
@@ -292,7 +291,7 @@ namespace MELTETIX.ADM
                     }
                     else
                     {
-                        if ((report.Entrada != "AUSENTE") && (report.Entrada != "INACTIVO"))
+                        if ((report.Entrada != "AUSENTE") && (report.Entrada != "INACTIVO") && (report.Entrada != ""))
                         {
                             // The time of day is rebuilt by splitting the long time string on ':'.
                             // This depends on the current culture printing 24-hour H:mm:ss. An
@@ -312,9 +311,10 @@ namespace MELTETIX.ADM
                             report.Atraso = (atraso.Days * 24 + atraso.Hours).ToString("D2") + ":" +
                                                 atraso.Minutes.ToString("D2") + ":" + atraso.Seconds.ToString("D2");
                         }
-                        // Worked time and overtime are only recalculated when an exit was
-                        // recognised. Otherwise the totals formatted from the record remain.
-                        if ((report.Salida != ""))
+                        // Worked time and overtime are only recalculated when an entry and an
+                        // exit were recognised. Otherwise the totals formatted from the record
+                        // remain.
+                        if ((report.Salida != "") && (report.Entrada != ""))
                         {
                             if ((report.Regreso != ""))
                             {

@@ -68,7 +68,7 @@ namespace MELTETIX.ADM
             try
             {
                 // FileMode.Create replaces an existing file of the same name without asking.
-                FileStream newFileStream = new FileStream(folderFilename, FileMode.Create);
+                using FileStream newFileStream = new FileStream(folderFilename, FileMode.Create);
                 iTextSharp.text.pdf.PdfWriter writer = iTextSharp.text.pdf.PdfWriter.GetInstance(doc, newFileStream);
                 writer.ViewerPreferences = iTextSharp.text.pdf.PdfWriter.PageModeUseThumbs;
                 writer.ViewerPreferences = iTextSharp.text.pdf.PdfWriter.PageLayoutOneColumn;
@@ -129,8 +129,8 @@ namespace MELTETIX.ADM
                     tabla.CompleteRow();
                 }
 
-                doc.Add(tabla);
                 writer.PageEvent = new Footer();
+                doc.Add(tabla);
 
                 // Closing the document flushes the PDF to the stream.
                 doc.Close();
@@ -182,6 +182,7 @@ namespace MELTETIX.ADM
             {
                 this.gridTrabajadores.Columns.Clear();
             }
+            this.lblCountGridTrabajadores.Text = this.gridTrabajadores.Rows.Count.ToString();
         }
 
         /// <summary>

@@ -271,8 +271,8 @@ namespace MELTETIX.ADM
         {
             FRM_AgregarTrabajador fc = new FRM_AgregarTrabajador(hostmongo);
             fc.ShowDialog();
-            // The grid is reloaded only when the dialog reports success. This reload has no estado
-            // filter, so every worker is listed.
+            // The grid is reloaded only when the dialog reports success, with the Activos and
+            // Inactivos filter that is checked.
             if (fc.ok)
             {
                 string cnInternal = "mongodb://" + hostmongo + ":27017";
@@ -283,9 +283,7 @@ namespace MELTETIX.ADM
                 {
                     MongoCollection<Personas> colP = dbInternal.GetCollection<Personas>("personas");
                     personas = colP.FindAll();
-                    // lblCountGridTrabajadores is not updated here, so it keeps the count from the
-                    // last time it was set.
-                    gridTrabajadores.DataSource = personas.AsQueryable().Select(p => p).OrderBy(p => p.codigoPersona).ToList();
+                    FiltrarEstadoCbxTrabajadores();
                 }
                 catch (Exception ex)
                 {
@@ -320,7 +318,7 @@ namespace MELTETIX.ADM
                     {
                         MongoCollection<Personas> colP = dbInternal.GetCollection<Personas>("personas");
                         personas = colP.FindAll();
-                        gridTrabajadores.DataSource = personas.AsQueryable().Select(p => p).OrderBy(p => p.codigoPersona).ToList();
+                        FiltrarEstadoCbxTrabajadores();
                     }
                     catch (Exception ex)
                     {
@@ -357,7 +355,7 @@ namespace MELTETIX.ADM
                     {
                         MongoCollection<Personas> colP = dbInternal.GetCollection<Personas>("personas");
                         personas = colP.FindAll();
-                        gridTrabajadores.DataSource = personas.AsQueryable().Select(p => p).OrderBy(p => p.codigoPersona).ToList();
+                        FiltrarEstadoCbxTrabajadores();
                     }
                     catch (Exception ex)
                     {
@@ -380,6 +378,8 @@ namespace MELTETIX.ADM
 
         private void tabReportes_Paint(object sender, PaintEventArgs e)
         {
+            // The reports open on today once; a date picked later stays when the tab repaints.
+            tabReportes.Paint -= tabReportes_Paint;
             timePickerFecha.Value = DateTime.Now.Date;
         }
 

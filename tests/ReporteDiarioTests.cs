@@ -23,6 +23,11 @@ namespace MELTETIX.ADM.Tests
         [Fact]
         public void ElDiaCalculaHorasAtrasosYEstados()
         {
+            // A day that starts with a break mark has no entry; one before 9 April 2015 is read
+            // from the timestamps.
+            Db.Marcas(Db.Trabajador(0, "SinEntrada"), Jornada.Dia, new[] { 2, 13, 0, 1 });
+            DateTime antiguo = new DateTime(2015, 4, 8);
+            Db.Marcas(Db.Trabajador(6, "Antiguo", activodesde: "01-01-2010"), antiguo, new[] { 1, 8, 0, 1 }, new[] { 4, 18, 0, 1 });
             Ui.ConHome(home =>
             {
                 Jornada.AbrirDia(home);
@@ -41,6 +46,7 @@ namespace MELTETIX.ADM.Tests
                 Assert.Equal("AUSENTE", filas[3].Entrada);
                 Assert.Equal("", filas[4].Salida);
                 Assert.Equal("INACTIVO", filas[5].Entrada);
+                Assert.Equal("", filas[0].Entrada);
 
                 // With the holiday's year loaded, the absent worker is on holiday.
                 Ui.Campo<ComboBox>(home, "cbx_anoFeriados").SelectedItem = Jornada.Dia.Year;
@@ -48,6 +54,14 @@ namespace MELTETIX.ADM.Tests
                 filas = Jornada.Filas(home);
                 Assert.Equal("FERIADO", filas[3].Entrada);
                 Assert.Equal(Hora(8, 2).Substring(0, 10), filas[2].Entrada.Substring(0, 10));
+
+                // The picker's time of day does not cut the day short.
+                Ui.Campo<RadDateTimePicker>(home, "timePickerFecha").Value = Jornada.Dia.AddHours(12);
+                Ui.Click(home, "btnFiltrarCodigoDiarioRepo_Click");
+                Assert.Equal(Hora(7, 10), Jornada.Filas(home)[1].Entrada);
+                Ui.Campo<RadDateTimePicker>(home, "timePickerFecha").Value = antiguo;
+                Ui.Click(home, "btnFiltrarCodigoDiarioRepo_Click");
+                Assert.Equal("10:00:00", Jornada.Filas(home)[6].HorasTrabajadas);
             });
         }
 
@@ -82,6 +96,11 @@ namespace MELTETIX.ADM.Tests
             {
                 Jornada.AbrirDia(home);
                 Ui.Campo<RadioButton>(home, "radAusentesRepoDiario").Checked = true;
+                // Back on the reports after the workers, a repaint keeps the picked day.
+                RadPageView paginas = Ui.Campo<RadPageView>(home, "radPageView1");
+                paginas.SelectedPage = Ui.Campo<RadPageViewPage>(home, "tabTrabajadores");
+                paginas.SelectedPage = Ui.Campo<RadPageViewPage>(home, "tabReportes");
+                paginas.SelectedPage.Refresh();
                 Ui.GuardarComo(ruta);
                 Ui.Click(home, "btnExportPdfDiario_Click");
             });
