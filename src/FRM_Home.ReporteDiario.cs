@@ -10,9 +10,6 @@ using DPFP.Capture;
 using MongoDB.Bson;
 using MongoDB.Driver;
 using MongoDB.Driver.Builders;
-using Attribute = MongoDB.Bson.Serialization.Attributes.BsonElementAttribute;
-using BsonID = MongoDB.Bson.Serialization.Attributes.BsonIdAttribute;
-using CollectionName = MongoDB.Bson.Serialization.Attributes.BsonDiscriminatorAttribute;
 
 #endregion
 
