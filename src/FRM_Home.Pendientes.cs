@@ -21,13 +21,13 @@ namespace MELTETIX.ADM
 
             try
             {
-                var personasConnection = dbApp.GetCollection<Personas>("personas");
-                var personas = personasConnection.FindAll();
-                var connection = dbApp.GetCollection<ResumenVerificaciones>("verificaciones");
+                var personasCollection = dbApp.GetCollection<Personas>("personas");
+                var personas = personasCollection.FindAll();
+                var verificacionesCollection = dbApp.GetCollection<ResumenVerificaciones>("verificaciones");
                 // Keeps only records whose last verification type is not 4, so a closed day (exit
                 // already marked) never appears in the pending list.
                 var query = Query.NE("ultimoTipoVerificacion", 4);
-                var verificaciones = connection.Find(query);
+                var verificaciones = verificacionesCollection.Find(query);
                 var dataReporte = new List<DataReporte>();
 
                 // Left outer join: a verification whose _idPersona matches no person still yields

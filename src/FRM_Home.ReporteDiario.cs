@@ -39,10 +39,10 @@ namespace MELTETIX.ADM
                 // midnight, whatever time of day the picker holds.
                 var hastalimit = hasta.Date.AddDays(1);
                 var collectionVerif = mongodb.GetCollection<ResumenVerificaciones>("verificaciones");
-                var core1 = Query.GTE("timestampEntrada", desde);
-                var core2 = Query.LT("timestampEntrada", hastalimit);
-                var coreExport = Query.And(core1, core2);
-                MongoCursor<ResumenVerificaciones> VreifQueryList = collectionVerif.Find(coreExport);
+                var queryDesde = Query.GTE("timestampEntrada", desde);
+                var queryHasta = Query.LT("timestampEntrada", hastalimit);
+                var queryDia = Query.And(queryDesde, queryHasta);
+                MongoCursor<ResumenVerificaciones> Verificacionescursor = collectionVerif.Find(queryDia);
 
                 // Reports for dates on or before this cutoff format Entrada from the timestamp
                 // converted to local time. Later dates use the stored timestampString instead.
@@ -55,7 +55,7 @@ namespace MELTETIX.ADM
                     // one row per document.
                     datareporte =
                         Personascursor.AsQueryable()
-                            .GroupJoin(VreifQueryList.AsQueryable(), p => p._id, v => v._idPersona,
+                            .GroupJoin(Verificacionescursor.AsQueryable(), p => p._id, v => v._idPersona,
                                 (p, JoinTrabVerif) => new { p, JoinTrabVerif })
                             .SelectMany(h => h.JoinTrabVerif.DefaultIfEmpty(), (h, v) => new DataReporte
                             {
@@ -105,7 +105,7 @@ namespace MELTETIX.ADM
                 {
                     datareporte =
                         Personascursor.AsQueryable()
-                            .GroupJoin(VreifQueryList.AsQueryable(), p => p._id, v => v._idPersona,
+                            .GroupJoin(Verificacionescursor.AsQueryable(), p => p._id, v => v._idPersona,
                                 (p, JoinTrabVerif) => new { p, JoinTrabVerif })
                             .SelectMany(h => h.JoinTrabVerif.DefaultIfEmpty(), (h, v) => new DataReporte
                             {
@@ -267,7 +267,7 @@ namespace MELTETIX.ADM
                     report.manuales = manual;
                 }
 
-                var isreriado = false;
+                var esFeriado = false;
                 // A holiday is matched on the year, month and day of the picked date only. Any
                 // number of matching entries counts as one holiday.
                 var localfer = feriados.ToList().FindAll(f =>
@@ -275,14 +275,14 @@ namespace MELTETIX.ADM
                     f.dia == desde.Day);
                 if (localfer.Count > 0)
                 {
-                    isreriado = true;
+                    esFeriado = true;
                 }
 
                 foreach (var report in datareporte)
                 {
                     // Only absent rows turn into FERIADO. Someone who clocked in on a holiday
                     // keeps their times and still gets lateness and overtime.
-                    if ((report.Entrada == "AUSENTE") && (isreriado))
+                    if ((report.Entrada == "AUSENTE") && (esFeriado))
                     {
                         report.Entrada = "FERIADO";
                     }

@@ -164,8 +164,8 @@ namespace MELTETIX.ADM
 
                 // Pulls the whole collection and filters in memory: only workers with estado 1 are
                 // listed, sorted by codigoPersona.
-                List<Personas> lq = personas.AsQueryable().Where(p => p.estado == 1).OrderBy(p => p.codigoPersona).ToList();
-                gridTrabajadores.DataSource = lq;
+                List<Personas> activos = personas.AsQueryable().Where(p => p.estado == 1).OrderBy(p => p.codigoPersona).ToList();
+                gridTrabajadores.DataSource = activos;
 
                 // Column positions follow the property order of Personas. btnModificar_Click and
                 // btnEnrolar_Click read cells 0, 1 and 5 to 12 by index, so reordering the
@@ -184,7 +184,7 @@ namespace MELTETIX.ADM
                 gridTrabajadores.Columns[10].HeaderText = "Registrado";
                 gridTrabajadores.Columns[11].HeaderText = "Estado";
 
-                this.lblCountGridTrabajadores.Text = lq.Count().ToString();
+                this.lblCountGridTrabajadores.Text = activos.Count.ToString();
                 txtEstatusBar.Text = "Ready";
 
             }
