@@ -101,7 +101,7 @@ namespace MELTETIX.ADM
                 iTextSharp.text.Font fuente = new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 9);
                 iTextSharp.text.Font fuenteBold = new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 9, iTextSharp.text.Font.BOLD);
 
-                iTextSharp.text.Phrase frase = new iTextSharp.text.Phrase("A", fuente);
+                iTextSharp.text.Phrase frase;
                 tabla.DefaultCell.HorizontalAlignment = iTextSharp.text.Element.ALIGN_CENTER;
 
                 // The header row uses the bold font. Data rows below use the regular one.
@@ -162,7 +162,7 @@ namespace MELTETIX.ADM
         {
             if (cbxTrabActivos.Checked && cbxTrabInactivos.Checked)
             {
-                this.gridTrabajadores.DataSource = this.personas.AsQueryable().Select(p => p).OrderBy(p => p.codigoPersona).ToList();
+                this.gridTrabajadores.DataSource = this.personas.AsQueryable().OrderBy(p => p.codigoPersona).ToList();
                
             }
             else if (cbxTrabActivos.Checked)
@@ -523,24 +523,20 @@ namespace MELTETIX.ADM
             btnSalidaManual.Visible = false;
             pnlManual.Visible = true;
 
-            char b0= manuales[0];
-            if (b0.ToString() == "1")
+            if (manuales[0] == '1')
             {
                
                    btnEntradaManual.Visible = true;
             }
-            char b1 = manuales[1];
-            if (b1.ToString() == "1")
+            if (manuales[1] == '1')
             {
                 btnColacionManual.Visible = true;
             }
-            char b2 = manuales[2];
-            if (b2.ToString() == "1")
+            if (manuales[2] == '1')
             {
                 btnRegresoManual.Visible = true;
             }
-            char b3 = manuales[3];
-            if (b3.ToString() == "1")
+            if (manuales[3] == '1')
             {
                 btnSalidaManual.Visible = true;
             }
@@ -761,26 +757,22 @@ namespace MELTETIX.ADM
                     // Flag positions 0 to 3 map to cells 6 to 9, and each flag string must have
                     // four characters.
                     string horasManuales = item.Cells[18].Value.ToString();
-                    char b0 = horasManuales[0];
-                    if (b0.ToString() == "1")
+                    if (horasManuales[0] == '1')
                     {
                         this.gridReportes.Rows[item.Index].Cells[6].Style.ForeColor = Color.Red;
                         this.gridReportes.Rows[item.Index].Cells[6].Style.SelectionForeColor = Color.Red;
                     }
-                    char b1 = horasManuales[1];
-                    if (b1.ToString() == "1")
+                    if (horasManuales[1] == '1')
                     {
                         this.gridReportes.Rows[item.Index].Cells[7].Style.ForeColor = Color.Red;
                         this.gridReportes.Rows[item.Index].Cells[7].Style.SelectionForeColor = Color.Red;
                     }
-                    char b2 = horasManuales[2];
-                    if (b2.ToString() == "1")
+                    if (horasManuales[2] == '1')
                     {
                         this.gridReportes.Rows[item.Index].Cells[8].Style.ForeColor = Color.Red;
                         this.gridReportes.Rows[item.Index].Cells[8].Style.SelectionForeColor = Color.Red;
                     }
-                    char b3 = horasManuales[3];
-                    if (b3.ToString() == "1")
+                    if (horasManuales[3] == '1')
                     {
                         this.gridReportes.Rows[item.Index].Cells[9].Style.ForeColor = Color.Red;
                         this.gridReportes.Rows[item.Index].Cells[9].Style.SelectionForeColor = Color.Red;
@@ -809,26 +801,22 @@ namespace MELTETIX.ADM
             foreach (DataGridViewRow item in this.gridReportes.Rows)
             {
                 string horasManuales = item.Cells[18].Value.ToString();
-                char b0 = horasManuales[0];
-                if (b0.ToString() == "1")
+                if (horasManuales[0] == '1')
                 {
                     this.gridReportes.Rows[item.Index].Cells[6].Style.ForeColor = Color.Red;
                     this.gridReportes.Rows[item.Index].Cells[6].Style.SelectionForeColor = Color.Red;
                 }
-                char b1 = horasManuales[1];
-                if (b1.ToString() == "1")
+                if (horasManuales[1] == '1')
                 {
                     this.gridReportes.Rows[item.Index].Cells[7].Style.ForeColor = Color.Red;
                     this.gridReportes.Rows[item.Index].Cells[7].Style.SelectionForeColor = Color.Red;
                 }
-                char b2 = horasManuales[2];
-                if (b2.ToString() == "1")
+                if (horasManuales[2] == '1')
                 {
                     this.gridReportes.Rows[item.Index].Cells[8].Style.ForeColor = Color.Red;
                     this.gridReportes.Rows[item.Index].Cells[8].Style.SelectionForeColor = Color.Red;
                 }
-                char b3 = horasManuales[3];
-                if (b3.ToString() == "1")
+                if (horasManuales[3] == '1')
                 {
                     this.gridReportes.Rows[item.Index].Cells[9].Style.ForeColor = Color.Red;
                     this.gridReportes.Rows[item.Index].Cells[9].Style.SelectionForeColor = Color.Red;

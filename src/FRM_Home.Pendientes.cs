@@ -28,11 +28,10 @@ namespace MELTETIX.ADM
                 // already marked) never appears in the pending list.
                 var query = Query.NE("ultimoTipoVerificacion", 4);
                 var verificaciones = verificacionesCollection.Find(query);
-                var dataReporte = new List<DataReporte>();
 
                 // Left outer join: a verification whose _idPersona matches no person still yields
                 // a row, with codigo 1234 and empty Rut, nombre and personaId.
-                dataReporte = (from v in verificaciones.AsQueryable()
+                var dataReporte = (from v in verificaciones.AsQueryable()
                                join p in personas.AsQueryable() on v._idPersona equals p._id into JoinTrabVerif
                                from p in JoinTrabVerif.DefaultIfEmpty()
                                select new DataReporte

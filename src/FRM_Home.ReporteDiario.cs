@@ -34,10 +34,9 @@ namespace MELTETIX.ADM
                 var Personaquery = Query.EQ("estado", 1);
                 var Personascursor = collection.Find(Personaquery);
                 var desde = timePickerFecha.Value.Date;
-                var hasta = timePickerFecha.Value;
                 // The day runs from the picked date's midnight up to, not including, the next
                 // midnight, whatever time of day the picker holds.
-                var hastalimit = hasta.Date.AddDays(1);
+                var hastalimit = desde.AddDays(1);
                 var collectionVerif = mongodb.GetCollection<ResumenVerificaciones>("verificaciones");
                 var queryDesde = Query.GTE("timestampEntrada", desde);
                 var queryHasta = Query.LT("timestampEntrada", hastalimit);
@@ -300,9 +299,9 @@ namespace MELTETIX.ADM
                             // an entry at 08:02:30 gives 00:47:30, and an entry at 07:10:00 gives
                             // 00:00:00.
                             TimeSpan atraso =
-                                (horaEntradaTs.Subtract(new TimeSpan(7, 15, 0)) > new TimeSpan(0, 0, 0))
+                                (horaEntradaTs.Subtract(new TimeSpan(7, 15, 0)) > TimeSpan.Zero)
                                     ? horaEntradaTs.Subtract(new TimeSpan(7, 15, 0))
-                                    : new TimeSpan(0, 0, 0);
+                                    : TimeSpan.Zero;
                             // Days are folded into hours so the text stays HH:mm:ss even if the
                             // span ever exceeds 24 hours.
                             report.Atraso = (atraso.Days * 24 + atraso.Hours).ToString("D2") + ":" +
@@ -341,9 +340,9 @@ namespace MELTETIX.ADM
                             // Overtime counts from 17:00:00 and never goes negative. For example,
                             // an exit at 18:30:00 gives 01:30:00.
                             TimeSpan sobretiempo =
-                                (horaSalidaTs.Subtract(new TimeSpan(17, 00, 0)) > new TimeSpan(0, 0, 0))
+                                (horaSalidaTs.Subtract(new TimeSpan(17, 00, 0)) > TimeSpan.Zero)
                                     ? horaSalidaTs.Subtract(new TimeSpan(17, 00, 0))
-                                    : new TimeSpan(0, 0, 0);
+                                    : TimeSpan.Zero;
                             report.Sobretiempo = (sobretiempo.Days * 24 + sobretiempo.Hours).ToString("D2") + ":" +
                                                     sobretiempo.Minutes.ToString("D2") + ":" + sobretiempo.Seconds.ToString("D2");
                         }

@@ -394,7 +394,7 @@ namespace MELTETIX.ADM
         /// </summary>
         private void radPageView2_SelectedPageChanged(object sender, EventArgs e)
         {
-            string name = ((Control)radPageView2.SelectedPage).Name;
+            string name = radPageView2.SelectedPage.Name;
             if (name == "tabDiario")
             {
                 // A null argument asks for the daily report without a code filter.
