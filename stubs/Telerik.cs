@@ -22,29 +22,8 @@ namespace Telerik.WinControls.UI
         }
     }
 
-    /// <summary>
-    /// Raises Paint once each time the page is shown. Its controls cover it, so on Windows it is
-    /// not painted again while shown; Mono repaints every control whenever a modal dialog disables
-    /// or enables the form, and those repaints raise no Paint here.
-    /// </summary>
     public class RadPageViewPage : TabPage
     {
-        private bool pintada;
-
-        protected override void OnVisibleChanged(EventArgs e)
-        {
-            pintada = false;
-            base.OnVisibleChanged(e);
-        }
-
-        protected override void OnPaint(PaintEventArgs e)
-        {
-            if (!pintada)
-            {
-                pintada = true;
-                base.OnPaint(e);
-            }
-        }
     }
 
     public class RadDateTimePicker : DateTimePicker
